@@ -1,0 +1,4 @@
+interface CrcCleaner
+{
+	void putCrcCleanedLine(string line);
+}

@@ -1,0 +1,4 @@
+interface CrcMaker
+{
+	void putCrcMakedLine(string line);
+}

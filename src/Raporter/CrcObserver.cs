@@ -1,0 +1,4 @@
+interface CrcObserver
+{
+	void badCrcAtLine(long iline, string line, string message, string poziom);
+}
