@@ -488,12 +488,11 @@ namespace Raporter
 					
 					while ((line = reader.ReadLine()) != null)
 					{
-						crc.nextLine(line);
-						
 						if (writer != null)
 							mline = line;
 						
 						lineNumber++;
+						crc.nextLine(line);
 						ParseLine();
 						
 						if (writer != null)
