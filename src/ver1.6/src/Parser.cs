@@ -432,7 +432,7 @@ namespace Raporter
 			try
 			{
 				//pliki mogły już zostać sprawdzone tą samą wersją programu
-				if (File.Exists(inputDirectory + "wersja.txt") && File.Exists(inputDirectory + "errors.txt") && File.Exists(inputDirectory + "RaportOut.doc"))
+				if (File.Exists(inputDirectory + "wersja.txt") && File.Exists(errorsFile) && File.Exists(inputDirectory + "RaportOut.doc"))
 				{
 					try
 					{
