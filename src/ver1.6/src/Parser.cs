@@ -3113,11 +3113,29 @@ namespace Raporter
 		//zgłoszenie o nieporpawnym wiązaniu WG
 		private void IncorrectWG(String name, String type, String id)
 		{
+			IncorrectRelation(name, "MISSING_ID");
 		}
 		
 		//zgłoszenie o nieporpawnym wiązaniu WL
 		private void IncorrectWL(String name, String idr)
 		{
+			IncorrectRelation(name, "MISSING_IDR");
+		}
+		
+		//zgłoszenie o wiązaniu <name> bez wskazanego obiektu lub rekordu
+		private void IncorrectRelation(String name, String errorKey)
+		{
+			if (recordInfo == null)
+				return ;
+			
+			WInfo relationInfo = (WInfo) recordInfo.relations[name];
+			
+			if (relationInfo == null)
+				return ;
+			
+			ErrorInfo errorInfo = (ErrorInfo) relationInfo.errors[errorKey];
+			if (errorInfo != null)
+				Error(errorInfo);
 		}
 		
 		//zgłoszenie błędu
