@@ -74,6 +74,14 @@ namespace Raporter.Tests
 			Assert.Contains("<tr><td>Plik a.swd<br>Linie: 35, 40</td><td>Sekcja obiektów</td><td>Niepoprawne oznaczenie użytku G5OFU</td></tr>", tabele[4]);
 			Assert.Matches("<tr><td>(Xx|xx)</td><td>(R|r)</td><td>3</td></tr>", tabele[5]);
 			Assert.DoesNotContain("przykładowy wiersz", System.String.Join("", tabele));
+
+			//bez szablonu Raport.doc nie ma raportu, ale errors.txt, wersja.txt i znacznik powstają
+			przebieg = new Przebieg();
+			przebieg.Plik("a.swd", Swde.Plik(Swde.Dzialka("D1", "R1", "12a")));
+			File.Delete(Path.Combine(przebieg.Roboczy, "Raport.doc"));
+			Assert.DoesNotContain("Błąd:", przebieg.Uruchom("-i we -ni"));
+			Assert.Contains("Niepoprawna powierzchnia działki G5PEW", przebieg.Czytaj("errors.txt"));
+			Assert.Equal(new System.String[] { "-=bezkrytycznych=-", "a.swd", "errors.txt", "wersja.txt" }, Nazwy(przebieg.Wejscie));
 		}
 
 		//sumy CRC: zła suma rekordu (sumy sekcji i pliku ją obejmują), plik bez sum, plik z poprawnymi sumami

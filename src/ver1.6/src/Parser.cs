@@ -540,8 +540,19 @@ namespace Raporter
 				}
 				Console.Out.WriteLine("zakończono");
 				
-				RaportInfo();
-				DumpErrors();
+				try
+				{
+					RaportInfo();
+					DumpErrors();
+				}
+				catch
+				{
+					//zamknięcie pliku błędów i Worda również po błędzie
+					if (err != null) err.Close();
+					if (wdDoc != null) wdDoc.Close(ref missing, ref missing, ref missing);
+					if (wdApp != null) wdApp.Quit(ref missing, ref missing, ref missing);
+					throw;
+				}
 				
 				//zapamiętanie wersji programu, którą sprawdzono pliki
 				StreamWriter versionWriter = File.CreateText(inputDirectory + "wersja.txt");
@@ -583,6 +594,7 @@ namespace Raporter
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
 			doc.Load(reader);
+			reader.Close();
 			
 			defaultAttributeTypesLength.Clear();
 			
@@ -626,7 +638,8 @@ namespace Raporter
 							throw new System.Exception("Błąd typu [" + ((XmlNode) child.Attributes["type"]).Value + "] został już zdefiniowany");
 						try
 						{
-							uint val = UInt32.Parse(((XmlNode) child.Attributes["table"]).Value);
+							XmlNode table = (XmlNode) child.Attributes["table"];
+							uint val = UInt32.Parse(table == null ? null : table.Value);
 							errorTypes[((XmlNode) child.Attributes["type"]).Value] = val;
 						}
 						catch (ArgumentNullException)
@@ -1095,7 +1108,7 @@ namespace Raporter
 			ErrorOut = "-------------------------------------------------------------------";
 			
 			//1 tabela
-			if (wdDoc.Tables.Count >= 1)
+			if (wdDoc != null && wdDoc.Tables.Count >= 1)
 			{
 				WriteCell(wdDoc.Tables.Item(1), 1, 2, now.ToString());
 				WriteCell(wdDoc.Tables.Item(1), 2, 2, Application.ProductVersion);
@@ -2648,12 +2661,17 @@ namespace Raporter
 						System.Console.Out.WriteLine("Tabela dla błędu typu [" + type + "] została znaleziona");
 					}
 				}
-				catch (System.Exception)
+				catch (System.Exception e)
 				{
+					System.Console.Out.WriteLine("Błąd podczas przygotowania raportu: " + e.Message);
 					if (wdDoc != null)
 						wdDoc.Close(ref missing, ref missing, ref missing);
 					if (wdApp != null)
 						wdApp.Quit(ref missing, ref missing, ref missing);
+					//raport nie powstanie - bez odwołań do zamkniętego dokumentu
+					wdDoc = null;
+					wdApp = null;
+					wdTables.Clear();
 				}
 			}
 		}
