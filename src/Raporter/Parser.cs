@@ -380,8 +380,8 @@ namespace Raporter
 		private System.Object missing = System.Reflection.Missing.Value;
 		private System.Object inFileName = new System.String((System.IO.Directory.GetCurrentDirectory() + "\\Raport.doc").ToCharArray());
 		private System.Object outFileName;
-		private System.Object readOnly = (System.Object) true;
-		private System.Object isVisible = (System.Object) true;
+		private System.Object readOnly = true;
+		private System.Object isVisible = true;
 		
 		private Word._Application wdApp = null;
 		private Word._Document wdDoc = null;
@@ -634,25 +634,25 @@ namespace Raporter
 				{
 					
 					case "ERROR_TYPE": 
-						if (errorTypes.ContainsKey(((XmlNode) child.Attributes["type"]).Value))
-							throw new System.Exception("Błąd typu [" + ((XmlNode) child.Attributes["type"]).Value + "] został już zdefiniowany");
+						if (errorTypes.ContainsKey(child.Attributes["type"].Value))
+							throw new System.Exception("Błąd typu [" + child.Attributes["type"].Value + "] został już zdefiniowany");
 						try
 						{
-							XmlNode table = (XmlNode) child.Attributes["table"];
+							XmlNode table = child.Attributes["table"];
 							uint val = UInt32.Parse(table == null ? null : table.Value);
-							errorTypes[((XmlNode) child.Attributes["type"]).Value] = val;
+							errorTypes[child.Attributes["type"].Value] = val;
 						}
 						catch (ArgumentNullException)
 						{
-							throw new System.Exception("Błąd typu [" + ((XmlNode) child.Attributes["type"]).Value + "] nie posiada zdefiniowanej tabeli w raporcie");
+							throw new System.Exception("Błąd typu [" + child.Attributes["type"].Value + "] nie posiada zdefiniowanej tabeli w raporcie");
 						}
 						catch (FormatException)
 						{
-							throw new System.Exception("Numer tabeli dla błędu typu [" + ((XmlNode) child.Attributes["type"]).Value + "] jest niepoprawny");
+							throw new System.Exception("Numer tabeli dla błędu typu [" + child.Attributes["type"].Value + "] jest niepoprawny");
 						}
 						catch (System.OverflowException)
 						{
-							throw new System.Exception("Numer tabeli dla błędu typu [" + ((XmlNode) child.Attributes["type"]).Value + "] jest zbyt duży");
+							throw new System.Exception("Numer tabeli dla błędu typu [" + child.Attributes["type"].Value + "] jest zbyt duży");
 						}
 						break;
 					
@@ -699,7 +699,7 @@ namespace Raporter
             
             try
             {
-                defaultLength = Int32.Parse(((XmlNode)node.Attributes["defaultLength"]).Value);
+                defaultLength = Int32.Parse(node.Attributes["defaultLength"].Value);
             }
             catch
             {
@@ -709,7 +709,7 @@ namespace Raporter
             if (defaultLength <= 0)
                 throw new System.Exception("Niepoprawna, niedodatnia wartość atrybutu 'defaultLength' w węźle ATTRIBUTE_TYPE: " + node.OuterXml);
 
-            String type = ((XmlNode)node.Attributes["name"]).Value.ToUpper();
+            String type = node.Attributes["name"].Value.ToUpper();
 		    switch (type)
 		    {
 		        
@@ -749,7 +749,7 @@ namespace Raporter
 				{
 					
 					case "MISSING_RECORD_DEFINITION": 
-						swdeErrors[child.Name] = new ErrorInfo(((XmlNode) child.Attributes["type"]).Value, ((XmlNode) child.Attributes["message"]).Value, ((XmlNode) child.Attributes["level"]).Value);
+						swdeErrors[child.Name] = new ErrorInfo(child.Attributes["type"].Value, child.Attributes["message"].Value, child.Attributes["level"].Value);
 						break;
 					
 					case "RECORD": 
@@ -770,9 +770,9 @@ namespace Raporter
 		{
 			RecordInfo recordInfo = new RecordInfo();
 			
-			if (records.ContainsKey(((XmlNode) node.Attributes["name"]).Value))
-				throw new System.Exception("Rekord " + ((XmlNode) node.Attributes["name"]).Value + " już został zdefiniowany");
-			records[((XmlNode) node.Attributes["name"]).Value] = recordInfo;
+			if (records.ContainsKey(node.Attributes["name"].Value))
+				throw new System.Exception("Rekord " + node.Attributes["name"].Value + " już został zdefiniowany");
+			records[node.Attributes["name"].Value] = recordInfo;
 			
 			foreach (XmlNode child in node.ChildNodes)
 			{
@@ -785,7 +785,7 @@ namespace Raporter
 					
 					case "DUPLICATED_ID":
 					
-					case "DUPLICATED_IDR":  recordInfo.errors[child.Name] = new ErrorInfo(((XmlNode) child.Attributes["type"]).Value, ((XmlNode) child.Attributes["message"]).Value, ((XmlNode) child.Attributes["level"]).Value); break;
+					case "DUPLICATED_IDR":  recordInfo.errors[child.Name] = new ErrorInfo(child.Attributes["type"].Value, child.Attributes["message"].Value, child.Attributes["level"].Value); break;
 						
 					case "ATTRIBUTE": 
 						configureAttribute(child, recordInfo);
@@ -812,14 +812,14 @@ namespace Raporter
 			AInfo attributeInfo = new AInfo();
 			
 			//sprawdź powtórzenie
-			if (record.attributes.ContainsKey(((XmlNode) node.Attributes["name"]).Value))
-				throw new System.Exception("Atrybut " + ((XmlNode) node.Attributes["name"]).Value + " już zotał zdefiniowany w rekordzie " + ((XmlNode) node.ParentNode.Attributes["name"]).Value);
+			if (record.attributes.ContainsKey(node.Attributes["name"].Value))
+				throw new System.Exception("Atrybut " + node.Attributes["name"].Value + " już zotał zdefiniowany w rekordzie " + node.ParentNode.Attributes["name"].Value);
 			
 			//dodaj do rekordu informacje o atrybucie
-			record.attributes[((XmlNode) node.Attributes["name"]).Value] = attributeInfo;
+			record.attributes[node.Attributes["name"].Value] = attributeInfo;
 			
 			//odczytaj atrybut <min>
-			switch (((XmlNode) node.Attributes["min"]).Value)
+			switch (node.Attributes["min"].Value)
 			{
 				
 				case "0": 
@@ -840,7 +840,7 @@ namespace Raporter
 			}
 			
 			//odczytaj atrybut <max>
-			switch (((XmlNode) node.Attributes["max"]).Value)
+			switch (node.Attributes["max"].Value)
 			{
 				
 				case "0": 
@@ -878,7 +878,7 @@ namespace Raporter
 					
 					case "ATTRIBUTE_MORE_NEEDED":
 					
-					case "ATTRIBUTE_LESS_NEEDED":  attributeInfo.errors[child.Name] = new ErrorInfo(((XmlNode) child.Attributes["type"]).Value, ((XmlNode) child.Attributes["message"]).Value, ((XmlNode) child.Attributes["level"]).Value); break;
+					case "ATTRIBUTE_LESS_NEEDED":  attributeInfo.errors[child.Name] = new ErrorInfo(child.Attributes["type"].Value, child.Attributes["message"].Value, child.Attributes["level"].Value); break;
 						
 					case "CONSTRAINTS": 
 						configureConstraints(child, attributeInfo);
@@ -896,7 +896,7 @@ namespace Raporter
 		//wczytuje konfigurację
 		private static void  configureConstraints(XmlNode node, AInfo attributeInfo)
 		{
-			attributeInfo.errors["CONSTRAINTS"] = new ErrorInfo(((XmlNode) node.Attributes["type"]).Value, ((XmlNode) node.Attributes["message"]).Value, ((XmlNode) node.Attributes["level"]).Value);
+			attributeInfo.errors["CONSTRAINTS"] = new ErrorInfo(node.Attributes["type"].Value, node.Attributes["message"].Value, node.Attributes["level"].Value);
 			
 			foreach (XmlNode child in node.ChildNodes)
 			{
@@ -934,7 +934,7 @@ namespace Raporter
 					case "VALUE": 
 						if (child.Attributes["value"] == null)
 							throw new System.Exception("Element " + node.Name + " musi zawierać atrybut 'value'");
-						constraint.AddConstraintValue(((XmlNode) child.Attributes["value"]).Value);
+						constraint.AddConstraintValue(child.Attributes["value"].Value);
 						break;
 					
 					default: 
@@ -960,7 +960,7 @@ namespace Raporter
 			long min;
 			try
 			{
-				min = System.Int64.Parse(((XmlNode) node.Attributes["min"]).Value);
+				min = System.Int64.Parse(node.Attributes["min"].Value);
 			}
 			catch
 			{
@@ -970,7 +970,7 @@ namespace Raporter
 			long max;
 			try
 			{
-				max = System.Int64.Parse(((XmlNode) node.Attributes["max"]).Value);
+				max = System.Int64.Parse(node.Attributes["max"].Value);
 			}
 			catch
 			{
@@ -990,14 +990,14 @@ namespace Raporter
 			WInfo relationInfo = new WInfo();
 			
 			//sprawdź powtórzenie
-			if (record.relations.ContainsKey(((XmlNode) node.Attributes["name"]).Value))
-				throw new System.Exception("Wiązanie " + ((XmlNode) node.Attributes["name"]).Value + " już zotało zdefiniowany w rekordzie " + ((XmlNode) node.ParentNode.Attributes["name"]).Value);
+			if (record.relations.ContainsKey(node.Attributes["name"].Value))
+				throw new System.Exception("Wiązanie " + node.Attributes["name"].Value + " już zotało zdefiniowany w rekordzie " + node.ParentNode.Attributes["name"].Value);
 			
 			//dodaj do rekordu informacje o atrybucie
-			record.relations[((XmlNode) node.Attributes["name"]).Value] = relationInfo;
+			record.relations[node.Attributes["name"].Value] = relationInfo;
 			
 			//odczytaj atrybut <min>
-			switch (((XmlNode) node.Attributes["min"]).Value)
+			switch (node.Attributes["min"].Value)
 			{
 				
 				case "0": 
@@ -1018,7 +1018,7 @@ namespace Raporter
 			}
 			
 			//odczytaj atrybut <max>
-			switch (((XmlNode) node.Attributes["max"]).Value)
+			switch (node.Attributes["max"].Value)
 			{
 				
 				case "0": 
@@ -1054,7 +1054,7 @@ namespace Raporter
 					
 					case "RELATION_MORE_NEEDED":
 					
-					case "RELATION_LESS_NEEDED":  relationInfo.errors[child.Name] = new ErrorInfo(((XmlNode) child.Attributes["type"]).Value, ((XmlNode) child.Attributes["message"]).Value, ((XmlNode) child.Attributes["level"]).Value); break;
+					case "RELATION_LESS_NEEDED":  relationInfo.errors[child.Name] = new ErrorInfo(child.Attributes["type"].Value, child.Attributes["message"].Value, child.Attributes["level"].Value); break;
 						
 					default: 
 						if (child.NodeType != XmlNodeType.Comment)
