@@ -1391,7 +1391,7 @@ namespace Raporter
 			//odczytaj komentarz
 			int commentIndex = line.IndexOf(';');
 			if (commentIndex != - 1)
-				line = line.Substring(0, (commentIndex) - (0));
+				line = line.Substring(0, commentIndex);
 			
 			//podziel linię na listę wartości pól rekordu
 			cols = line.Split(",".ToCharArray());
@@ -1879,9 +1879,8 @@ namespace Raporter
 				case "UX": 
 					
 					wasUX = true;
-					String tmp;
 					
-					switch (tmp = cols[2])
+					switch (cols[2])
 					{
 						
 						case "PUWG2000": 
@@ -1926,7 +1925,7 @@ namespace Raporter
 					
 					if (uxValue != null)
 					{
-						switch (tmp = uxValue)
+						switch (uxValue)
 						{
 							
 							case "PUWG2000": 
@@ -2103,8 +2102,7 @@ namespace Raporter
 				return ;
 			}
 
-			String tmp;
-			switch (tmp = cols[2])
+			switch (cols[2])
 			{
 				
 				case "ZN":
@@ -2131,9 +2129,7 @@ namespace Raporter
 					break;
 				
 				case "FL":
-				    int tmpInt = defaultAttributeTypesLength.ContainsKey(cols[2]) ? (int) defaultAttributeTypesLength[cols[2]] : 32;
-				    dl2 = tmpInt;
-				    dl1 = tmpInt;
+				    dl1 = dl2 = defaultAttributeTypesLength.ContainsKey(cols[2]) ? (int) defaultAttributeTypesLength[cols[2]] : 32;
 					if (cols[3].Length > 0 && cols[3] != "")
 					{
 						try
@@ -2993,7 +2989,7 @@ namespace Raporter
 			//zwiększ liczbę wystąpień
             attr.currOccurs += 1;
 
-            if (text == (System.String.Empty))
+            if (text == System.String.Empty)
             {
 				attr.emptyOccurs++;
                 if (isOFU)
